@@ -44,6 +44,7 @@ public class Timer : MonoBehaviour {
 	public void Start(){ 
 	//==================================================
 		TimerDispaly = GameObject.Find("TimerText");
+		SetTimeDuration(GameController.TimerPerlevel[Application.loadedLevel - 4]);
 		reset();
 		startTime= 0;
 		start = Time.timeSinceLevelLoad;

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PickUp : MonoBehaviour {
+
+	public static bool shiftControl;
+}
