@@ -2,117 +2,25 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// A level scene with the objects that the level scripts look up, after its first frame.
-public class Level
-{
-	public GameObject camera, lifter, truck, fork, green, up, down, body, stone, ground, innerCamera, arrow, cameraSwitch;
-	public GameObject[] loads = new GameObject[3];
-	public Transform[] positions = new Transform[6];
-
-	public Level()
-	{
-		Scene.Load(4);
-		camera = new GameObject("Main Camera");
-		camera.AddComponent<GameController>();
-		camera.AddComponent<Timer>();
-		camera.AddComponent<SmoothFollow>();
-		new GameObject("TimerText").AddComponent<Text>();
-		new GameObject("GameOverText").AddComponent<Text>();
-		lifter = Vehicle("forklifter");
-		lifter.tag = "car";
-		truck = Vehicle("Truck");
-		truck.GetComponent<Rigidbody>().isKinematic = true;
-		truck.GetComponent<CarController>().enabled = false;
-		truck.GetComponent<Rotation>().enabled = false;
-		new GameObject("lookToFork").transform.position = new Vector3(0, 7, 1);
-		new GameObject("RotatingObject");
-		new GameObject("Parking");
-		fork = Solid("fork", "lifter");
-		body = Solid("body", "body");
-		stone = Solid("stone", "Stone");
-		ground = Solid("ground", "Untagged");
-		innerCamera = new GameObject("innerCamera");
-		innerCamera.SetActive(false);
-		arrow = new GameObject("arrow");
-		arrow.SetActive(false);
-		cameraSwitch = new GameObject("cameraSwitch");
-		CameraSwitch view = cameraSwitch.AddComponent<CameraSwitch>();
-		view.innerCamera = innerCamera;
-		view.arrow = arrow;
-		green = new GameObject("green");
-		up = new GameObject("up");
-		down = new GameObject("down");
-		for (int i = 0; i < positions.Length; i++)
-		{
-			positions[i] = new GameObject("position").transform;
-			positions[i].localPosition = new Vector3(i, 0, 0);
-		}
-		for (int i = 0; i < loads.Length; i++)
-		{
-			loads[i] = Solid("load", "Untagged");
-			loads[i].AddComponent<Rigidbody>();
-			loads[i].AddComponent<LoadFall>();
-			dropDown load = loads[i].AddComponent<dropDown>();
-			load.position = positions;
-			load.green = green.transform;
-			load.lifter = lifter;
-			load.fork = fork;
-			load.up = up;
-			load.down = down;
-		}
-		PlayerLoop.Frame(0);
-	}
-
-	public string Outcome { get { return GameObject.Find("GameOverText").GetComponent<Text>().text; } }
-
-	static GameObject Vehicle(string name)
-	{
-		GameObject vehicle = new GameObject(name);
-		vehicle.AddComponent<Rigidbody>();
-		vehicle.AddComponent<CarController>();
-		vehicle.AddComponent<Rotation>();
-		return vehicle;
-	}
-
-	public static GameObject Solid(string name, string tag)
-	{
-		GameObject solid = new GameObject(name);
-		solid.tag = tag;
-		solid.AddComponent<BoxCollider>();
-		return solid;
-	}
-
-	// What physics reports when load touches other.
-	public static Collision Hit(GameObject load, GameObject other)
-	{
-		return new Collision { collider = other.GetComponent<Collider>(), contacts = new[] { new ContactPoint { thisCollider = load.GetComponent<Collider>(), otherCollider = other.GetComponent<Collider>() } } };
-	}
-
-	public void Lift(GameObject load)
-	{
-		load.transform.localPosition = new Vector3(0, 6.75f, 0);
-		PlayerLoop.Frame(0);
-	}
-
-	public void Drop(GameObject load)
-	{
-		load.transform.localPosition = new Vector3(0, 2, 0);
-		load.SendMessage("OnCollisionEnter", Hit(load, body));
-		PlayerLoop.Frame(0);
-	}
-
-	public Vector3 CameraOffset(float height, float distance)
-	{
-		return new Vector3(camera.transform.position.x, camera.transform.position.y - height, camera.transform.position.z + distance);
-	}
-}
-
 public class LevelTests
 {
+	static Level NewLevel()
+	{
+		Scene.Load(4);
+		return new Level();
+	}
+
+	// Where the camera's target stands, when the camera is height above and distance behind it.
+	static Vector3 Target(float height, float distance)
+	{
+		Vector3 camera = GameObject.Find("Main Camera").transform.position;
+		return new Vector3(camera.x, camera.y - height, camera.z + distance);
+	}
+
 	[Fact]
 	public void TimerCountsDownAndEndsTheGameWhenTheLevelTimeHasPassed()
 	{
-		Level level = new Level();
+		Level level = NewLevel();
 		PlayerLoop.Frame(10);
 		PlayerLoop.Frame(0);
 		Assert.Equal("110", GameObject.Find("TimerText").GetComponent<Text>().text);
@@ -182,20 +90,20 @@ public class LevelTests
 	[Fact]
 	public void TheFirstOutcomeEndsTheGameAndANewLevelStartsIt()
 	{
-		Level level = new Level();
+		Level level = NewLevel();
 		level.camera.SendMessage("GameOverMessage", 3);
 		Assert.True(GameController.IsGameOver);
 		Assert.Equal("Game over", level.Outcome);
 		level.camera.SendMessage("GameOverMessage", 1);
 		Assert.Equal("Game over", level.Outcome);
-		new Level();
+		NewLevel();
 		Assert.False(GameController.IsGameOver);
 	}
 
 	[Fact]
 	public void ThreeLoadsLiftedAndDroppedCompleteTheLevel()
 	{
-		Level level = new Level();
+		Level level = NewLevel();
 		GameObject load = level.loads[0];
 		level.Lift(load);
 		Assert.Equal("picked", load.tag);
@@ -224,12 +132,12 @@ public class LevelTests
 	{
 		foreach (string message in new[] { "OnCollisionEnter", "OnCollisionStay" })
 		{
-			Level level = new Level();
+			Level level = NewLevel();
 			level.Lift(level.loads[0]);
 			level.loads[0].SendMessage(message, Level.Hit(level.loads[0], level.stone));
 			Assert.Equal("Game over", level.Outcome);
 		}
-		Level unlifted = new Level();
+		Level unlifted = NewLevel();
 		unlifted.loads[0].SendMessage("OnCollisionEnter", Level.Hit(unlifted.loads[0], unlifted.body));
 		Assert.Equal("Game over", unlifted.Outcome);
 	}
@@ -237,7 +145,7 @@ public class LevelTests
 	[Fact]
 	public void TruckSetHandsControlToTheTruck()
 	{
-		Level level = new Level();
+		Level level = NewLevel();
 		level.truck.transform.position = new Vector3(5, 0, 5);
 		level.loads[0].SendMessage("truckSet");
 		PlayerLoop.Frame(0);
@@ -249,7 +157,7 @@ public class LevelTests
 		Assert.False(level.truck.GetComponent<Rigidbody>().isKinematic);
 		Assert.True(level.truck.GetComponent<CarController>().enabled);
 		Assert.True(level.truck.GetComponent<Rotation>().enabled);
-		Assert.Equal(level.truck.transform.position, level.CameraOffset(1, 3));
+		Assert.Equal(level.truck.transform.position, Target(1, 3));
 		PlayerLoop.Frame(1.75f);
 		Assert.True(level.up.activeSelf);
 		PlayerLoop.Frame(0.25f);
@@ -260,14 +168,14 @@ public class LevelTests
 	[Fact]
 	public void AFallenLoadTurnsTheCameraAndEndsTheGame()
 	{
-		Level level = new Level();
+		Level level = NewLevel();
 		level.cameraSwitch.SendMessage("OnMouseUp");
 		GameObject load = level.loads[0];
 		load.transform.position = new Vector3(3, 0, 2);
 		load.SendMessage("OnCollisionStay", Level.Hit(load, level.ground));
 		PlayerLoop.Frame(0);
 		Assert.Equal(load.transform.position, GameObject.Find("RotatingObject").transform.position);
-		Assert.Equal(load.transform.position, level.CameraOffset(5, 1));
+		Assert.Equal(load.transform.position, Target(5, 1));
 		Assert.False(level.innerCamera.activeSelf);
 		Assert.False(level.arrow.activeSelf);
 		Assert.False(level.lifter.GetComponent<Rigidbody>().isKinematic);
@@ -282,7 +190,7 @@ public class LevelTests
 	[Fact]
 	public void AFallenLoadActsOnceAndNotAfterTheGameIsOver()
 	{
-		Level level = new Level();
+		Level level = NewLevel();
 		GameObject load = level.loads[0];
 		load.transform.position = new Vector3(1, 0, 1);
 		load.SendMessage("OnCollisionStay", Level.Hit(load, level.ground));
@@ -290,7 +198,7 @@ public class LevelTests
 		load.SendMessage("OnCollisionStay", Level.Hit(load, level.ground));
 		Assert.Equal(new Vector3(1, 0, 1), GameObject.Find("RotatingObject").transform.position);
 
-		Level over = new Level();
+		Level over = NewLevel();
 		over.camera.SendMessage("GameOverMessage", 2);
 		over.loads[0].transform.position = new Vector3(3, 0, 2);
 		over.loads[0].SendMessage("OnCollisionStay", Level.Hit(over.loads[0], over.ground));
@@ -302,7 +210,7 @@ public class LevelTests
 	[Fact]
 	public void AClickTurnsTheInnerCameraOnAndASecondOff()
 	{
-		Level level = new Level();
+		Level level = NewLevel();
 		level.cameraSwitch.SendMessage("OnMouseUp");
 		Assert.True(CameraSwitch.flag);
 		Assert.True(level.innerCamera.activeSelf && level.arrow.activeSelf);
@@ -314,24 +222,24 @@ public class LevelTests
 	[Fact]
 	public void TheForkCameraFollowsTheLifterWhileItIsInTheTrigger()
 	{
-		Level level = new Level();
+		Level level = NewLevel();
 		GameObject trigger = new GameObject("trigger");
 		trigger.AddComponent<Triggered>();
 		Vector3 fork = GameObject.Find("lookToFork").transform.position;
 		trigger.SendMessage("OnTriggerEnter", Level.Solid("crate", "Stone").GetComponent<Collider>());
 		PlayerLoop.Frame(0);
-		Assert.Equal(level.lifter.transform.position, level.CameraOffset(5, 2.5f));
+		Assert.Equal(level.lifter.transform.position, Target(5, 2.5f));
 		trigger.SendMessage("OnTriggerEnter", level.fork.GetComponent<Collider>());
 		PlayerLoop.Frame(0);
-		Assert.Equal(fork, level.CameraOffset(5, 2));
+		Assert.Equal(fork, Target(5, 2));
 		trigger.SendMessage("OnTriggerExit", level.fork.GetComponent<Collider>());
 		PlayerLoop.Frame(0);
-		Assert.Equal(level.lifter.transform.position, level.CameraOffset(5, 2.5f));
+		Assert.Equal(level.lifter.transform.position, Target(5, 2.5f));
 		PickUp.shiftControl = dropDown.shiftControl = true;
 		trigger.SendMessage("OnTriggerEnter", level.fork.GetComponent<Collider>());
 		PlayerLoop.Frame(0);
 		PickUp.shiftControl = false;
-		Assert.Equal(level.lifter.transform.position, level.CameraOffset(5, 2.5f));
+		Assert.Equal(level.lifter.transform.position, Target(5, 2.5f));
 	}
 
 	[Fact]
