@@ -8,6 +8,7 @@ public class Level
 	public GameObject camera, lifter, truck, fork, green, up, down, body, stone, ground, innerCamera, arrow, cameraSwitch;
 	public GameObject[] loads = new GameObject[3];
 	public Transform[] positions = new Transform[6];
+	public Traffic traffic;
 
 	public Level()
 	{
@@ -60,6 +61,12 @@ public class Level
 			load.up = up;
 			load.down = down;
 		}
+		GameObject car = new GameObject("traffic");
+		car.AddComponent<NavMeshAgent>();
+		traffic = car.AddComponent<Traffic>();
+		traffic.Targets = new[] { new GameObject("crossing"), new GameObject("gate") };
+		traffic.Targets[0].transform.position = new Vector3(6, 0, 0);
+		traffic.Targets[1].transform.position = new Vector3(6, 0, 8);
 		PlayerLoop.Frame(0);
 	}
 

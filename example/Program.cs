@@ -48,18 +48,12 @@ Click(new GameObject("Select").AddComponent<Select>().gameObject);
 Console.WriteLine($"Select: loaded level {Application.loadedLevel}");
 
 Level level = new Level();
-GameObject car = new GameObject("traffic");
-car.AddComponent<NavMeshAgent>();
-Traffic traffic = car.AddComponent<Traffic>();
-traffic.Targets = new[] { new GameObject("crossing"), new GameObject("gate") };
-traffic.Targets[0].transform.position = new Vector3(6, 0, 0);
-traffic.Targets[1].transform.position = new Vector3(6, 0, 8);
 GameObject trigger = new GameObject("trigger");
 trigger.AddComponent<Triggered>();
 for (int second = 1; second <= 3; second++)
 {
 	Frames(1);
-	Console.WriteLine($"Level: TimerText shows {GameObject.Find("TimerText").GetComponent<Text>().text}, {At(car)} on its way to {traffic.temp.name}");
+	Console.WriteLine($"Level: TimerText shows {GameObject.Find("TimerText").GetComponent<Text>().text}, {At(level.traffic.gameObject)} on its way to {level.traffic.temp.name}");
 }
 trigger.SendMessage("OnTriggerEnter", level.fork.GetComponent<Collider>());
 Frames(0.25f);

@@ -245,14 +245,8 @@ public class LevelTests
 	[Fact]
 	public void TrafficRunsToEachTargetInTurnAndStartsAgain()
 	{
-		Scene.Load(4);
-		GameObject car = new GameObject("car");
-		car.AddComponent<NavMeshAgent>();
-		Traffic traffic = car.AddComponent<Traffic>();
-		traffic.Targets = new[] { new GameObject("a"), new GameObject("b") };
-		traffic.Targets[0].transform.position = new Vector3(10, 0, 0);
-		traffic.Targets[1].transform.position = new Vector3(10, 0, 10);
-		PlayerLoop.Frame(0);
+		Traffic traffic = NewLevel().traffic;
+		GameObject car = traffic.gameObject;
 		Assert.Equal(8, car.GetComponent<NavMeshAgent>().speed);
 		foreach (GameObject target in new[] { traffic.Targets[0], traffic.Targets[1], traffic.Targets[0] })
 		{
