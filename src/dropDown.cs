@@ -46,9 +46,9 @@ public class dropDown : MonoBehaviour {
 			green.localPosition = position[count].transform.localPosition;
 		}
 
-		// A count of 6 means three loads were lifted and dropped. Completion is reported 3 seconds
-		// later.
-		if(count == 6 && gameOver == false)
+		// A count of 6 means three loads were lifted and dropped. Completion is reported once, 3
+		// seconds later: the shared shiftControl keeps every load from scheduling it again.
+		if(count == 6 && gameOver == false && shiftControl == false)
 		{
 			shiftControl = true;
 			Invoke("levelCompleted",3.0f);

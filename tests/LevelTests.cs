@@ -125,6 +125,10 @@ public class LevelTests
 		Assert.False(GameController.IsGameOver);
 		PlayerLoop.Frame(0.25f);
 		Assert.Equal("Level completed", level.Outcome);
+		// Completion is reported once: no second report is left waiting.
+		GameController.IsGameOver = false;
+		PlayerLoop.Frame(3);
+		Assert.False(GameController.IsGameOver);
 	}
 
 	[Fact]
