@@ -21,9 +21,9 @@ public class Timer : MonoBehaviour {
 	private bool isPaused;
 	private float timeDelay;
 	
-	private GameObject TimerDispaly;
+	private GameObject TimerDisplay;
 	
-	private float temp;
+	private float timeLeft;
 	
 	
 	/**
@@ -43,7 +43,7 @@ public class Timer : MonoBehaviour {
 	//==================================================
 	public void Start(){ 
 	//==================================================
-		TimerDispaly = GameObject.Find("TimerText");
+		TimerDisplay = GameObject.Find("TimerText");
 		SetTimeDuration(GameController.TimerPerlevel[Application.loadedLevel - 4]);
 		reset();
 		startTime= 0;
@@ -58,10 +58,10 @@ public class Timer : MonoBehaviour {
 	//==================================================
 		
 		
-		temp = GameController.TimerPerlevel[Application.loadedLevel - 4] - Mathf.RoundToInt((float)seconds);
+		timeLeft = GameController.TimerPerlevel[Application.loadedLevel - 4] - Mathf.RoundToInt((float)seconds);
 		// `seconds` is recomputed only by Toggle below, so the display and saved value use the
 		// previous frame's elapsed time.
-		TimerDispaly.GetComponent<UnityEngine.UI.Text>().text = temp.ToString();
+		TimerDisplay.GetComponent<UnityEngine.UI.Text>().text = timeLeft.ToString();
 		PlayerPrefs.SetInt("Seconds",Mathf.RoundToInt((float)seconds));
 		// GameOverMessage code 2 is sent when the timer fires; dropDown sends 3 on collisions and
 		// 1 on completion.
