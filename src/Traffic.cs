@@ -3,7 +3,7 @@ using UnityEngine;
 public class Traffic : MonoBehaviour {
 
 	const float agentspeed = 8;
-	NavMeshAgent nmg;
+	NavMeshAgent agent;
 
 	public GameObject [] Targets;
 
@@ -15,9 +15,9 @@ public class Traffic : MonoBehaviour {
 	void Start () {
 
 		// The speed of 8 set here is applied once, in Start.
-		nmg = transform.GetComponent<NavMeshAgent> ();
+		agent = transform.GetComponent<NavMeshAgent> ();
 
-		nmg.speed = agentspeed;
+		agent.speed = agentspeed;
 		counter = 0;	
 	}
 	
@@ -27,7 +27,7 @@ public class Traffic : MonoBehaviour {
 		// Targets must hold at least one entry; the destination is set again every frame.
 		temp = Targets[counter];
 
-		nmg.SetDestination(temp.transform.position);
+		agent.SetDestination(temp.transform.position);
 		
 		// Within 2 units the agent moves on to the next target and wraps to index 0 after the
 		// last, so traffic loops.
